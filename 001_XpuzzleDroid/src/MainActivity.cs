@@ -1,0 +1,18 @@
+using Android.App;
+using Android.OS;
+using Xamarin.Forms.Platform.Android;
+
+namespace Xpuzzle.Droid
+{
+    [Activity(Label = "Xpuzzle", MainLauncher = true)]
+    public class MainActivity : FormsAppCompatActivity
+    {
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            Xamarin.Forms.Forms.Init(this, savedInstanceState);
+            LoadApplication(new App());
+        }
+    }
+}
