@@ -69,7 +69,7 @@ namespace Xpuzzle
             await Helper.SendFeedbackEmail();
         }
 
-        async void Button_Clicked(System.Object sender, System.EventArgs e)
+        async void ButtonPlay_Clicked(System.Object sender, System.EventArgs e)
         {
             int tileGrid = btnGridSize.SelectedIndex;
             // The index is passed to Home as the image id, so it must follow the order
